@@ -1,9 +1,13 @@
 #!/usr/bin/env bash
-# Builds every project of RAS_EXT.slnx and runs all test assemblies (xunit console under Mono and Xvfb).
+# Builds every project and runs all test assemblies (xunit console under Mono and Xvfb).
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-dotnet build RAS_EXT.slnx -nologo -v q
+# Each test and example project builds the plug-ins and stand-ins that it references.
+shopt -s nullglob
+for proj in tests/*/*.csproj examples/*/*.csproj; do
+  dotnet build "$proj" -nologo -v q
+done
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p TestResults
 status=0
