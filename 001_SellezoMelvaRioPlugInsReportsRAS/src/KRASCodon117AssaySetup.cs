@@ -12,7 +12,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon117
         {
             get
             {
-                return ResultSortProperty.PercentMutated;
+                return ResultSortProperty.FREQUENCY;
             }
         }
 

@@ -14,7 +14,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
     public class KRASCodon146AssaySetup : RAS_EXTAssaySetup
     {
         public override ResultSortProperty ResultSortProperty
-	    { get { return ResultSortProperty.SortByPossiblePercentage; } }
+	    { get { return ResultSortProperty.FREQUENCY; } }
 
         public override Bitmap AssayPicture 
         { get { return Resources.KRAS146; } }

@@ -91,7 +91,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/CodonChangesKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -112,7 +112,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/AminoAcidSubstitutionsKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -164,7 +164,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/S2AKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -206,7 +206,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/MutationsKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -227,7 +227,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/WildTypesKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -258,7 +258,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullS2AKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -279,7 +279,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternMutationsKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {
@@ -300,7 +300,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon146
                 try
                 {
                     IDictionary dictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternWildTypesKRASCodon146");
-                    return DefaultDictionaryHandler.GetConfigValues<string>(defaultDictionary, dictionary);
+                    return DefaultDictionaryHandler.GetConfigValues(defaultDictionary, dictionary);
                 }
                 catch
                 {

@@ -16,7 +16,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 
 		public override ResultSortProperty ResultSortProperty {
 			get {
-				return ResultSortProperty.SortBySampleName;
+				return ResultSortProperty.PATTERN;
 			}
 		}
 

@@ -18,7 +18,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                return ResultSortProperty.PositionDescending;
+                return ResultSortProperty.PATTERN;
             }
         }
         #endregion Analyzing

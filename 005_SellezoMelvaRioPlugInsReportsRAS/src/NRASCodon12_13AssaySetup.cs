@@ -18,7 +18,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon12_13
         /// <summary>
         /// How results from the assay should be sorted
         /// </summary>
-        public override ResultSortProperty ResultSortProperty { get { return ResultSortProperty.Sequential; } }
+        public override ResultSortProperty ResultSortProperty { get { return ResultSortProperty.PATTERN; } }
 
         /// <summary>
         /// An image displayed in the upper left hand corner during report review and printing

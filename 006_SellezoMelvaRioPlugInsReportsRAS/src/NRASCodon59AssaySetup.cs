@@ -13,7 +13,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon59
         // 1. Loctizaion: Sorting
         public override ResultSortProperty ResultSortProperty
         {
-            get { return ResultSortProperty.Mutation; }
+            get { return ResultSortProperty.PATTERN; }
         }
         // 2. Loctizaion: Picture
         public override Bitmap AssayPicture

@@ -12,7 +12,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon61
         {
             get
             {
-                return ResultSortProperty.CommaSeparatedNumericValue;
+                return ResultSortProperty.FREQUENCY;
             }
         }
 

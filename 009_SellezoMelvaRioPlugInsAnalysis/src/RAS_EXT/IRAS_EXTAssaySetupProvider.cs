@@ -13,7 +13,6 @@ using System.Linq;
 using Sellezo.MelvaRio.Analysis.AnalysisMethods.AQAnalysis;
 using Sellezo.MelvaRio.Analysis.Structures;
 using Sellezo.MelvaRio.PlugIns.Analysis.Utils;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.VariablePositionAnalysis;
 using Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT;
 
 namespace Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GenAnalysisLib;
-using GenAnalysisSteps;
-using Sellezo.MelvaRio.PlugIns.Analysis.Base;
 using Sellezo.MelvaRio.PlugIns.Analysis.Utils;
 using Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT;
 

@@ -194,7 +194,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 				if (constantRegion.ToString() != string.Empty)
 					return false;
 
-				AddRegion(SequenceRegion.CreateRegion(constantRegion, nucleotide.ToString(), RegionType.PositionedConstant, true));
+				SequenceRegion controlRegion = SequenceRegion.CreateRegion(constantRegion, nucleotide.ToString(), RegionType.PositionedConstant, true);
 
 				// Add the dispensations if any
 				if (string.IsNullOrEmpty(dispensations) == false) {
@@ -205,6 +205,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 					if (dispensations.Length > 0)
 						AddRegion(SequenceRegion.CreateRegion(constantRegion, dispensations, RegionType.Constant, true));
 				}
+				AddRegion(controlRegion);
 
 				regionStart = tmp_sequenceToAnalyzeAlleles.GetNextPosition(combinations.LastInPhasePosition);
 				dispensations = string.Empty;

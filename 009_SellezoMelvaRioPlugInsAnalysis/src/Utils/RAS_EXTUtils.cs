@@ -41,6 +41,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Utils
                 if (sub is Polymorphism)
                 {
                     poly = sub as Polymorphism;
+                    break;
                 }
             }
 

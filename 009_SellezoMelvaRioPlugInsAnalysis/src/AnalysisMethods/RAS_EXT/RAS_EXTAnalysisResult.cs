@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Sellezo.MelvaRio.Analysis.AnalysisMethods;
 using Sellezo.MelvaRio.Analysis.AnalysisMethods.AQAnalysis;
-using Sellezo.MelvaRio.Analysis.AnalysisMethods.QuantifySNPs;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.CalculateQuality;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.FrequencyCalculation;

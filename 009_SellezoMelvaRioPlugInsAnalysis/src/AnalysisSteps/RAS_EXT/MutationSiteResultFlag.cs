@@ -20,7 +20,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT {
         /// <summary>
         /// Indicates that a mutation was found
         /// </summary>
-        Mutant,
+        Mutation,
 
         /// <summary>
         /// Declared last, so its underlying value is 3.

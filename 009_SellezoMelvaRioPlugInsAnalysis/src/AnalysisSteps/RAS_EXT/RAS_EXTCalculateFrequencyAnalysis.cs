@@ -171,7 +171,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
                         }
                         else
                         {
-                            mutationFlag = MutationSiteResultFlag.Mutant;
+                            mutationFlag = MutationSiteResultFlag.Mutation;
                         }
                         lod = l;
                         mutationId = id;

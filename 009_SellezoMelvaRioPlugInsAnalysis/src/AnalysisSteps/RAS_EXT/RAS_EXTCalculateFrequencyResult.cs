@@ -1,11 +1,6 @@
 using Sellezo.MelvaRio.Analysis.AnalysisMethods.AQAnalysis;
-using Sellezo.MelvaRio.Analysis.AnalysisMethods.QuantifySNPs;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.FrequencyCalculation;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.PeakQuantification;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.CalculateEuclideanDistance;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.SolveEquations;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.SolveEquations.GaussSolver;
 using Sellezo.MelvaRio.Analysis.Structures;
 using Sellezo.MelvaRio.Exceptions;
 using Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT;

@@ -318,14 +318,14 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 					MutationSiteAnalysisResult mutationSiteAnalysisResult = (polyOfTheRegion.AnalysisResult as MutationSiteAnalysisResult);
 					if (mutationSiteAnalysisResult != null)
 					{
-						isMutantOrPotentialMutantResult = mutationSiteAnalysisResult.Result == MutationSiteResultFlag.Mutant ||
+						isMutantOrPotentialMutantResult = mutationSiteAnalysisResult.Result == MutationSiteResultFlag.Mutation ||
 							mutationSiteAnalysisResult.Result == MutationSiteResultFlag.PotentialMutation;
 					}
 
 					if (isMutantOrPotentialMutantResult)
 					{
-						double lod = ((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD() != null ? (((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD()).LodValue : 0;
-						double frequency = ((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationFrequency();
+						double lod = ((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD() != null ? (double)(((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD()).LodValue : 0;
+						double frequency = (double)((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationFrequency();
 
 						if (lod >= 0 && frequency < (lod + parameters.ReAnalyzationLimit) * 100)
 						{
@@ -418,7 +418,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 				MutationSiteAnalysisResult mutationSiteAnalysisResult = (polyOfTheRegion.AnalysisResult as MutationSiteAnalysisResult);
 				if (mutationSiteAnalysisResult != null)
 				{
-					isMutantOrPotentialMutantResult = mutationSiteAnalysisResult.Result == MutationSiteResultFlag.Mutant ||
+					isMutantOrPotentialMutantResult = mutationSiteAnalysisResult.Result == MutationSiteResultFlag.Mutation ||
 						mutationSiteAnalysisResult.Result == MutationSiteResultFlag.PotentialMutation;
 				}
 

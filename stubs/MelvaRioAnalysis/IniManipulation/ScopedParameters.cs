@@ -1,0 +1,27 @@
+// Stand-in for the host's analysis library (not the real host): the base of the analysis settings,
+// one shared instance per settings class, read from the application's config file or the defaults.
+using System.Configuration;
+
+namespace Sellezo.MelvaRio.Analysis.IniManipulation
+{
+    public abstract class ScopedParameters<T> : ApplicationSettingsBase where T : ScopedParameters<T>, new()
+    {
+        private static T _value;
+        private static readonly object _syncObject = new object();
+
+        public static T Value
+        {
+            get
+            {
+                lock (_syncObject)
+                {
+                    if (_value == null)
+                    {
+                        _value = new T();
+                    }
+                    return _value;
+                }
+            }
+        }
+    }
+}
