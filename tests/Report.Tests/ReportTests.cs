@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Resources;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using ReportExample;
 using Sellezo.MelvaRio.BusinessLayer.BusinessObjects;
@@ -124,5 +125,25 @@ public class ReportTests
         Assert.Single(pages);
         Assert.Contains("Error when generating pdf: No data found.", pages[0]);
         Assert.DoesNotContain("Run Info", pages[0]);
+    }
+
+    [Fact]
+    public void UnwritablePathShowsTheHostsMessageBox()
+    {
+        List<string> captions = new List<string>();
+        using (Timer closer = new Timer { Interval = 100 })
+        {
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToList()) { captions.Add(box.Text); box.Close(); }
+            };
+            closer.Start();
+            using (IPlugInReport report = new RAS_EXTAllCodonReport())
+            {
+                report.Host = new ReportHost(new[] { 1 });
+                report.GeneratePdfReport(RunFile.Read("sample-run.txt"), Path.Combine(Path.GetTempPath(), "no-such-folder", "report.pdf"));
+            }
+        }
+        Assert.Equal(new[] { "Generate Report" }, captions);
     }
 }
