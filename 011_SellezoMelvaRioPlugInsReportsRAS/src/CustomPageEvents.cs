@@ -13,18 +13,13 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
         private readonly string plateId;
         private readonly string plugInVersion;
         private readonly string applicationVersion;
-        private BaseFont font;
+        private readonly BaseFont font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
 
         public CustomPageEvents(string plateId, string plugInVersion, string applicationVersion)
         {
             this.plateId = plateId;
             this.plugInVersion = plugInVersion;
             this.applicationVersion = applicationVersion;
-        }
-
-        public override void OnOpenDocument(PdfWriter writer, Document document)
-        {
-            font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
         }
 
         public override void OnEndPage(PdfWriter writer, Document document)

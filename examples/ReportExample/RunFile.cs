@@ -43,12 +43,9 @@ namespace ReportExample
                     case "AnalysisNote": run.AnalysisNote = value; break;
                     case "InstrumentMethod": run.InstrumentSetup = new InstrumentSetup { Name = value }; break;
                     case "Event":
-                        string[] parts = value.Split(new[] { ';' }, 2);
-                        run.Events.Add(new RunEvent
-                        {
-                            Severity = (EventSeverity)Enum.Parse(typeof(EventSeverity), parts[0].Trim(), true),
-                            Message = parts.Length > 1 ? parts[1].Trim() : ""
-                        });
+                        // The report reads only the severity of a run-log entry, not its message.
+                        string severity = value.Split(';')[0].Trim();
+                        run.Events.Add(new RunEvent { Severity = (EventSeverity)Enum.Parse(typeof(EventSeverity), severity, true) });
                         break;
                     case "Well":
                         well = new WellData();

@@ -4,6 +4,7 @@
 // dispensation's moment less that baseline.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sellezo.MelvaRio.Utils;
 
 namespace Sellezo.MelvaRio.BusinessLayer.BusinessObjects
@@ -22,7 +23,7 @@ namespace Sellezo.MelvaRio.BusinessLayer.BusinessObjects
         public List<RunEvent> Events { get; } = new List<RunEvent>();
         public SortedDictionary<int, WellData> Wells { get; } = new SortedDictionary<int, WellData>();
 
-        public IInstrumentSetup GetInstrumentSetup() { return InstrumentSetup; }
+        public InstrumentSetup GetInstrumentSetup() { return InstrumentSetup; }
         public IEvent[] GetEvents() { return Events.ToArray(); }
         public IWellData GetWellData(int wellNr) { return Wells[wellNr]; }
         public string GetWellSetupName(int wellNr) { return Wells[wellNr].AssayName; }
@@ -68,26 +69,27 @@ namespace Sellezo.MelvaRio.BusinessLayer.BusinessObjects
 
         public string GetDispensationOrderWithoutES()
         {
-            return DispensationOrder.Replace("E", "").Replace("S", "");
+            return new string(DispensationOrder.Where((letter, i) => IsNucleotide(i)).ToArray());
         }
 
         public int[] GetDispensationMomentsWithoutES()
         {
-            List<int> moments = new List<int>();
-            for (int i = 0; i < DispensationOrder.Length; i++)
-                if (DispensationOrder[i] != 'E' && DispensationOrder[i] != 'S')
-                    moments.Add(DispensationMoments[i]);
-            return moments.ToArray();
+            return DispensationMoments.Where((moment, i) => IsNucleotide(i)).ToArray();
+        }
+
+        private bool IsNucleotide(int dispensation)
+        {
+            return DispensationOrder[dispensation] != 'E' && DispensationOrder[dispensation] != 'S';
         }
     }
 
     public class RunEvent : IEvent
     {
         public EventSeverity Severity { get; set; }
-        public string Message { get; set; }
     }
 
-    public class InstrumentSetup : IInstrumentSetup
+    /// <summary>The instrument method a run was made with.</summary>
+    public class InstrumentSetup
     {
         public string Name { get; set; }
     }

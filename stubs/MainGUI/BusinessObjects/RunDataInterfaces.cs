@@ -17,12 +17,6 @@ namespace Sellezo.MelvaRio.BusinessLayer.BusinessObjects
         EventSeverity Severity { get; }
     }
 
-    /// <summary>The instrument method a run was made with.</summary>
-    public interface IInstrumentSetup
-    {
-        string Name { get; }
-    }
-
     /// <summary>Raw data of one well. Dispensation order letters: A, C, G, T, and E (enzyme) and S (substrate).</summary>
     public interface IWellData
     {
@@ -55,7 +49,7 @@ namespace Sellezo.MelvaRio.BusinessLayer.BusinessObjects
         string AnalysisNote { get; }
         string Barcode { get; }
         string ReagentID { get; }
-        IInstrumentSetup GetInstrumentSetup();
+        InstrumentSetup GetInstrumentSetup();
         IEvent[] GetEvents();
         string GetWellSetupName(int wellNr);
         string GetWellInfoSampleNote(int wellNr);

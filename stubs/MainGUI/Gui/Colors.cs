@@ -19,7 +19,7 @@ namespace Sellezo.MelvaRio.Gui.Utils
 
         private static int Brighten(int channel, double factor)
         {
-            return (int)Math.Round(channel + (255 - channel) * Math.Max(0, Math.Min(1, factor)));
+            return (int)Math.Round(channel + (255 - channel) * factor);
         }
     }
 }

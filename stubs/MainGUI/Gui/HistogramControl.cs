@@ -34,42 +34,38 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
             subtraction = new float[0];
         }
 
-        /// <summary>Bars at the x positions, labelled by the letters, of heights Value1 and Value2.</summary>
+        /// <summary>Bars at the x positions, labelled by the letters, up to the highest (Value1) and lowest (Value2) peak.</summary>
         public void SetIntensities(double[] positions, string labels, List<ValuePair<float, float>> peakHeights)
         {
             this.positions = positions;
-            this.labels = labels ?? "";
+            this.labels = labels;
             this.peakHeights = peakHeights;
         }
 
         /// <summary>Signal subtracted at each position (drawn below zero).</summary>
         public void SetNonSpecificSignalSubstraction(float[] values)
         {
-            subtraction = values ?? new float[0];
+            subtraction = values;
         }
 
         protected override void Draw(Graphics graphics, RectangleF area, Font font)
         {
-            int n = Math.Min(positions.Length, peakHeights.Count);
-            if (n == 0)
-                return;
             double xMin = positions.Min() - 0.5, xMax = positions.Max() + 0.5;
             double yMin = Math.Min(0, subtraction.DefaultIfEmpty(0).Min());
-            double yMax = Math.Max(1, peakHeights.Max(p => Math.Max(p.Value1, p.Value2))) * 1.1;
+            double yMax = Math.Max(1, peakHeights.Max(p => p.Value1)) * 1.1;
             Func<double, float> toX = x => Scale(x, xMin, xMax, area.Left, area.Right);
             Func<double, float> toY = y => Scale(y, yMin, yMax, area.Bottom, area.Top);
 
-            DrawRegions(graphics, area, i => i < positions.Length ? positions[i] - 0.5 : xMax,
-                i => i < positions.Length ? positions[i] + 0.5 : xMax, toX);
+            DrawRegions(graphics, area, i => positions[i] - 0.5, i => positions[i] + 0.5, toX);
 
             using (Brush solid = Histogram.CreateBrush(BackColor))
             using (Brush light = new SolidBrush(Colors.GetBrightColor(Histogram.Color, 0.6)))
             using (Pen pen = new Pen(Histogram.Color))
             {
-                for (int i = 0; i < n; i++)
+                for (int i = 0; i < positions.Length; i++)
                 {
                     float left = toX(Histogram.BarLeft(positions[i])), width = toX(Histogram.BarLeft(positions[i]) + Histogram.Width) - left;
-                    float low = Math.Min(peakHeights[i].Value1, peakHeights[i].Value2), high = Math.Max(peakHeights[i].Value1, peakHeights[i].Value2);
+                    float high = peakHeights[i].Value1, low = peakHeights[i].Value2;
                     if (high > low)
                         graphics.FillRectangle(light, left, toY(high), width, toY(low) - toY(high));
                     if (low > 0)
@@ -79,7 +75,7 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
                 }
             }
             graphics.DrawLine(Pens.Black, area.Left, toY(0), area.Right, toY(0));
-            for (int i = 0; i < Math.Min(positions.Length, labels.Length); i++)
+            for (int i = 0; i < labels.Length; i++)
                 graphics.DrawString(labels[i].ToString(), font, Brushes.Black, toX(positions[i]) - font.Size / 2, area.Bottom + 1);
         }
     }

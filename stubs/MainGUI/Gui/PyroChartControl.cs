@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using Sellezo.MelvaRio.Analysis.Structures;
 using Sellezo.MelvaRio.PlugIns.AnalysisStepInterfaces;
 
 namespace Sellezo.MelvaRio.Gui.UserControls
@@ -17,52 +16,47 @@ namespace Sellezo.MelvaRio.Gui.UserControls
         public Color Color { get; set; } = Color.Black;
         /// <summary>Bar width in x units.</summary>
         public float Width { get; set; } = 1f;
-        public PyroChartControl.Alignment BarAlignment { get; set; } = PyroChartControl.Alignment.Center;
+        /// <summary>Bars are centred on their x value (the only alignment the report uses).</summary>
+        public PyroChartControl.Alignment BarAlignment { get; set; }
         /// <summary>Bars are hatched in this style; null fills them.</summary>
         public HatchStyle? HatchStyle { get; set; }
-        /// <summary>Whether bars let what lies below show through.</summary>
+        /// <summary>The report draws its bars opaque (false).</summary>
         public bool Transparent { get; set; }
 
         internal Brush CreateBrush(Color background)
         {
-            Color color = Transparent ? Color.FromArgb(128, Color) : Color;
-            return HatchStyle.HasValue ? (Brush)new HatchBrush(HatchStyle.Value, color, Transparent ? Color.Transparent : background) : new SolidBrush(color);
+            return HatchStyle.HasValue ? (Brush)new HatchBrush(HatchStyle.Value, Color, background) : new SolidBrush(Color);
         }
 
         /// <summary>Left edge of a bar at x.</summary>
         internal float BarLeft(double x)
         {
-            return (float)(BarAlignment == PyroChartControl.Alignment.Left ? x : BarAlignment == PyroChartControl.Alignment.Right ? x - Width : x - Width / 2);
+            return (float)(x - Width / 2);
         }
     }
 
     public abstract class PyroChartControl : UserControl
     {
-        public enum Alignment { Left, Center, Right }
+        public enum Alignment { Center }
 
-        private DispensationRegionType[] regionTypes = new DispensationRegionType[0];
-        private int[] regionNumbers = new int[0];
+        private DispensationRegionType[] regionTypes;
+        private int[] regionNumbers;
 
-        public string Title { get; set; } = "";
+        /// <summary>The report gives no title.</summary>
+        public string Title { get; set; }
         /// <summary>Shading of the out-of-phase (variable) regions.</summary>
-        public ChartLayer VariableRegionPlot { get; } = new ChartLayer { Color = Color.LightYellow };
-
-        protected PyroChartControl()
-        {
-            BackColor = Color.White;
-        }
+        public ChartLayer VariableRegionPlot { get; } = new ChartLayer();
 
         /// <summary>Region type and region number of each nucleotide dispensation.</summary>
         public void SetRegions(DispensationRegionType[] types, int[] numbers)
         {
-            regionTypes = types ?? new DispensationRegionType[0];
-            regionNumbers = numbers ?? new int[0];
+            regionTypes = types;
+            regionNumbers = numbers;
         }
 
         public virtual void Clear()
         {
-            Title = "";
-            SetRegions(null, null);
+            SetRegions(new DispensationRegionType[0], new int[0]);
         }
 
         /// <summary>The chart drawn at the given size, as a PNG.</summary>
@@ -83,16 +77,11 @@ namespace Sellezo.MelvaRio.Gui.UserControls
         {
             graphics.Clear(BackColor);
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(6f, bounds.Height / 16f), GraphicsUnit.Pixel))
+            using (Font font = new Font(FontFamily.GenericSansSerif, bounds.Height / 16f, GraphicsUnit.Pixel))
             {
                 float textHeight = font.GetHeight(graphics);
-                float top = bounds.Top + Margin.Top + (string.IsNullOrEmpty(Title) ? 0 : textHeight) + textHeight;
-                RectangleF area = RectangleF.FromLTRB(bounds.Left + Margin.Left + textHeight, top,
+                RectangleF area = RectangleF.FromLTRB(bounds.Left + Margin.Left + textHeight, bounds.Top + Margin.Top + textHeight,
                     bounds.Right - Margin.Right - textHeight, bounds.Bottom - Margin.Bottom - 1.5f * textHeight);
-                if (area.Width <= 0 || area.Height <= 0)
-                    return;
-                if (!string.IsNullOrEmpty(Title))
-                    graphics.DrawString(Title, font, Brushes.Black, bounds.Left + Margin.Left, bounds.Top + Margin.Top);
                 Draw(graphics, area, font);
                 graphics.DrawRectangle(Pens.Gray, area.X, area.Y, area.Width, area.Height);
             }
@@ -114,7 +103,7 @@ namespace Sellezo.MelvaRio.Gui.UserControls
                         continue;
                     if (regionTypes[i] == DispensationRegionType.OutOfPhase)
                         graphics.FillRectangle(brush, left, area.Top, right - left, area.Height);
-                    if (i > 0 && i < regionNumbers.Length && regionNumbers[i] != regionNumbers[i - 1])
+                    if (i > 0 && regionNumbers[i] != regionNumbers[i - 1])
                         graphics.DrawLine(Pens.LightGray, left, area.Top, left, area.Bottom);
                 }
             }

@@ -52,7 +52,7 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
         public void SetReagents(int[] moments, string reagents)
         {
             reagentMoments = moments;
-            this.reagents = reagents ?? "";
+            this.reagents = reagents;
         }
 
         /// <summary>Peak height of each nucleotide dispensation.</summary>
@@ -75,24 +75,23 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
             double xMin = timestamps.Min(), xMax = timestamps.Max();
             double yMin = Math.Min(0, intensities.Min()), yMax = intensities.Max();
             if (ShowHistograms)
-                for (int i = 0; i < Math.Min(histogramMoments.Length, histogramHeights.Length); i++)
-                    yMax = Math.Max(yMax, BaseLineAt(i) + (double)histogramHeights[i]);
+                for (int i = 0; i < histogramMoments.Length; i++)
+                    yMax = Math.Max(yMax, baseLineOffsets[i] + (double)histogramHeights[i]);
             yMax += (yMax - yMin) * 0.1 + 1;
             Func<double, float> toX = x => Scale(x, xMin, xMax, area.Left, area.Right);
             Func<double, float> toY = y => Scale(y, yMin, yMax, area.Bottom, area.Top);
 
-            DrawRegions(graphics, area, i => i < baseLineMoments.Length ? baseLineMoments[i] : xMax,
-                i => i + 1 < baseLineMoments.Length ? baseLineMoments[i + 1] : xMax, toX);
+            DrawRegions(graphics, area, i => baseLineMoments[i], i => i + 1 < baseLineMoments.Length ? baseLineMoments[i + 1] : xMax, toX);
 
             if (ShowHistograms)
             {
                 using (Brush brush = Histogram.CreateBrush(BackColor))
                 using (Pen pen = new Pen(Histogram.Color))
                 {
-                    for (int i = 0; i < Math.Min(histogramMoments.Length, histogramHeights.Length); i++)
+                    for (int i = 0; i < histogramMoments.Length; i++)
                     {
                         float left = toX(Histogram.BarLeft(histogramMoments[i])), right = toX(Histogram.BarLeft(histogramMoments[i]) + Histogram.Width);
-                        float top = toY(BaseLineAt(i) + (double)histogramHeights[i]), bottom = toY(BaseLineAt(i));
+                        float top = toY(baseLineOffsets[i] + (double)histogramHeights[i]), bottom = toY(baseLineOffsets[i]);
                         if (bottom - top > 0)
                         {
                             graphics.FillRectangle(brush, left, top, right - left, bottom - top);
@@ -103,12 +102,7 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
             }
 
             if (baseLineMoments.Length > 1)
-            {
-                PointF[] baseLine = Enumerable.Range(0, Math.Min(baseLineMoments.Length, baseLineOffsets.Length))
-                    .Select(i => new PointF(toX(baseLineMoments[i]), toY(baseLineOffsets[i]))).ToArray();
-                if (baseLine.Length > 1)
-                    graphics.DrawLines(Pens.Gray, baseLine);
-            }
+                graphics.DrawLines(Pens.Gray, baseLineMoments.Select((moment, i) => new PointF(toX(moment), toY(baseLineOffsets[i]))).ToArray());
 
             int n = Math.Min(timestamps.Length, intensities.Length);
             if (n > 1)
@@ -117,19 +111,14 @@ namespace Sellezo.MelvaRio.Gui.UserControls.PyroPlot
                     graphics.DrawLines(pen, Enumerable.Range(0, n).Select(i => new PointF(toX(timestamps[i]), toY(intensities[i]))).ToArray());
             }
 
-            for (int i = 0; i < Math.Min(peakIndices.Length, peakHeights.Length); i++)
+            for (int i = 0; i < peakIndices.Length; i++)
             {
                 if (peakIndices[i] < n)
                     graphics.DrawString(peakHeights[i].ToString("0"), font, Brushes.DimGray, toX(timestamps[peakIndices[i]]), area.Top);
             }
 
-            for (int i = 0; i < Math.Min(reagentMoments.Length, reagents.Length); i++)
+            for (int i = 0; i < reagents.Length; i++)
                 graphics.DrawString(reagents[i].ToString(), font, Brushes.Black, toX(reagentMoments[i]) - font.Size / 2, area.Bottom + 1);
-        }
-
-        private double BaseLineAt(int dispensation)
-        {
-            return dispensation < baseLineOffsets.Length ? baseLineOffsets[dispensation] : 0;
         }
     }
 }

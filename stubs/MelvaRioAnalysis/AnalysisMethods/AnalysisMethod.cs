@@ -19,15 +19,12 @@ namespace Sellezo.MelvaRio.Analysis.AnalysisMethods
 
     public interface IAnalysisMethodResult
     {
-        string AnalysisMethodName { get; set; }
-        Version AnalysisMethodVersion { get; set; }
         /// <summary>The exception that stopped the analysis, if any.</summary>
         MelvaRioException AnalysisException { get; set; }
     }
 
     public interface IAnalysisMethod
     {
-        string Name { get; }
         Version Version { get; }
         IAnalysisMethodResult Run(IAnalysisMethodInData analysisMethodInData, IAnalysisMethodParameters analysisMethodParameters, IAnalysisMethodResult analysisMethodResult);
     }

@@ -145,15 +145,12 @@ namespace Sellezo.MelvaRio.Analysis.AnalysisSteps.ComputeScaleAndDropOff
 
     public class ComputeScaleAndDropOffResult
     {
-        public ComputeScaleAndDropOffResult(TheoreticalHistogram compensatedTheoreticalHistogram, double scale)
+        public ComputeScaleAndDropOffResult(TheoreticalHistogram compensatedTheoreticalHistogram)
         {
             CompensatedTheoreticalHistogram = compensatedTheoreticalHistogram;
-            Scale = scale;
         }
 
         public TheoreticalHistogram CompensatedTheoreticalHistogram { get; private set; }
-        /// <summary>RLU of one base.</summary>
-        public double Scale { get; private set; }
     }
 
     public abstract class ComputeScaleAndDropOffAnalysis
@@ -192,7 +189,7 @@ namespace Sellezo.MelvaRio.Analysis.AnalysisSteps.ComputeScaleAndDropOff
                     alternative.SetScaleFactor(scale);
                 }
             }
-            return new ComputeScaleAndDropOffResult(inData.CompensatedTheoreticalHistogram, scale);
+            return new ComputeScaleAndDropOffResult(inData.CompensatedTheoreticalHistogram);
         }
     }
 }

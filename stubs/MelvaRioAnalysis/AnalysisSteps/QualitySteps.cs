@@ -221,10 +221,7 @@ namespace Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.CalculateQuality
     {
         public AQCalculateQualityResult(TheoreticalHistogram theoreticalHistogram)
         {
-            TheoreticalHistogram = theoreticalHistogram;
         }
-
-        public TheoreticalHistogram TheoreticalHistogram { get; private set; }
     }
 
     public abstract class AQCalculateQualityAnalysis

@@ -6,18 +6,14 @@ namespace Sellezo.MelvaRio.Exceptions
     [Serializable]
     public partial class MelvaRioException : Exception
     {
-        public MelvaRioException() { }
         public MelvaRioException(string message) : base(message) { }
-        public MelvaRioException(string message, Exception inner) : base(message, inner) { }
     }
 
     /// <summary>An analysis method or step refuses its input.</summary>
     [Serializable]
     public partial class MelvaRioAnalysisException : MelvaRioException
     {
-        public MelvaRioAnalysisException() { }
         public MelvaRioAnalysisException(string message) : base(message) { }
-        public MelvaRioAnalysisException(string message, Exception inner) : base(message, inner) { }
     }
 
     /// <summary>A dispensation that cannot be analysed (not a nucleotide).</summary>

@@ -6,22 +6,6 @@ namespace Sellezo.MelvaRio.Analysis.IniManipulation
 {
     public abstract class ScopedParameters<T> : ApplicationSettingsBase where T : ScopedParameters<T>, new()
     {
-        private static T _value;
-        private static readonly object _syncObject = new object();
-
-        public static T Value
-        {
-            get
-            {
-                lock (_syncObject)
-                {
-                    if (_value == null)
-                    {
-                        _value = new T();
-                    }
-                    return _value;
-                }
-            }
-        }
+        public static T Value { get; } = new T();
     }
 }

@@ -69,7 +69,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
     [Serializable]
     public partial class AQAnalysisResult : PolymorphismAnalysisResult
     {
-        public AQAnalysisResult() { }
         public AQAnalysisResult(FrequencyResult frequencyResult) { FrequencyResult = frequencyResult; }
         public FrequencyResult FrequencyResult { get; set; }
     }

@@ -7,7 +7,7 @@ using Sellezo.MelvaRio.Exceptions;
 
 namespace Sellezo.MelvaRio.Analysis.Structures
 {
-    public enum RepresentationMode { Representation, Alleles }
+    public enum RepresentationMode { Alleles }
 
     /// <summary>
     /// A place in a sequence: index of the sub-sequence and index of the base in it (a polymorphism is one
@@ -27,8 +27,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
             int c = a.SubSequenceIndex.CompareTo(b.SubSequenceIndex);
             return c != 0 ? c : a.Index.CompareTo(b.Index);
         }
-        public static bool operator <(SequencePosition a, SequencePosition b) { return !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && Compare(a, b) < 0; }
-        public static bool operator >(SequencePosition a, SequencePosition b) { return !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && Compare(a, b) > 0; }
         public static bool operator <=(SequencePosition a, SequencePosition b) { return !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && Compare(a, b) <= 0; }
         public static bool operator >=(SequencePosition a, SequencePosition b) { return !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && Compare(a, b) >= 0; }
     }
@@ -56,7 +54,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
             foreach (string allele in Alleles) clone.Alleles.Add(allele);
             return clone;
         }
-        public override string ToString() { return Representation; }
     }
 
     [Serializable]
@@ -158,10 +155,8 @@ namespace Sellezo.MelvaRio.Analysis.Structures
         /// <summary>Number of sub-sequences.</summary>
         public int Count { get { return SubSequences.Count; } }
 
-        private RepresentationMode m_representationMode;
-
-        /// <summary>Sets how the sequence is looked at; places count a polymorphism as one in either mode.</summary>
-        public void SetRepresentationMode(RepresentationMode mode) { m_representationMode = mode; }
+        /// <summary>Sets how the sequence is looked at; changes nothing here: places count a polymorphism as one in any mode.</summary>
+        public void SetRepresentationMode(RepresentationMode mode) { }
 
         /// <summary>The place after <paramref name="position"/>, null after the last.</summary>
         public SequencePosition GetNextPosition(SequencePosition position)

@@ -82,7 +82,7 @@ namespace Sellezo.MelvaRio.Analysis.Structures
     /// <summary>One dispensation of a region: its nucleotide, ideal peak (mean over the region's alternatives),
     /// compensated peak (ideal at first) and the RLU of one base there.</summary>
     [Serializable]
-    public partial class SequenceDispensation : ICloneable
+    public partial class SequenceDispensation
     {
         private readonly double m_ideal;
         private double m_compensated, m_scaleFactor = 1.0;
@@ -99,7 +99,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
         public void SetCompensatedIntensity(double intensity) { m_compensated = intensity; }
         public double GetScaleFactor() { return m_scaleFactor; }
         public void SetScaleFactor(double scaleFactor) { m_scaleFactor = scaleFactor; }
-        public object Clone() { return MemberwiseClone(); }
     }
 
     /// <summary>
@@ -107,7 +106,7 @@ namespace Sellezo.MelvaRio.Analysis.Structures
     /// (combination) of that part and one SequenceDispensation per dispensation.
     /// </summary>
     [Serializable]
-    public abstract partial class SequenceRegion : ICloneable, IEnumerable<SequenceDispensation>
+    public abstract partial class SequenceRegion : IEnumerable<SequenceDispensation>
     {
         private SequenceDispensation[] m_dispensations;
 
@@ -135,16 +134,17 @@ namespace Sellezo.MelvaRio.Analysis.Structures
         /// </summary>
         public static SequenceRegion CreateRegion(Sequence sequence, string dispensationOrder, RegionType regionType, bool dispensationFinished)
         {
-            if (regionType == RegionType.Constant || regionType == RegionType.PositionedConstant || sequence.GetAlleleCombinations().Count == 1)
+            List<KeyValuePair<string, string>> combinations = sequence.GetAlleleCombinations();
+            if (regionType == RegionType.Constant || regionType == RegionType.PositionedConstant || combinations.Count == 1)
                 return new InPhaseRegion(sequence, dispensationOrder, regionType);
-            ConstantSumRegion region = new ConstantSumRegion(sequence, dispensationOrder, regionType);
-            foreach (TheoreticalAlternative alternative in region.TheoreticalAlternatives)
+            HashSet<double> sums = new HashSet<double>();
+            foreach (KeyValuePair<string, string> combination in combinations)
             {
-                double sum = 0, first = 0;
-                for (int j = 0; j < alternative.Length; j++) { sum += alternative.GetIdealIntensity(j); first += region.TheoreticalAlternatives[0].GetIdealIntensity(j); }
-                if (sum != first) return new VariableSumRegion(sequence, dispensationOrder, regionType);
+                double sum = 0;
+                foreach (double peak in ReadPeaks(combination.Value, dispensationOrder)) sum += peak;
+                sums.Add(sum);
             }
-            return region;
+            return sums.Count > 1 ? new VariableSumRegion(sequence, dispensationOrder, regionType) : new ConstantSumRegion(sequence, dispensationOrder, regionType);
         }
 
         /// <summary>Ideal peaks of a base text read along a dispensation order, whole homopolymers at a time.</summary>
@@ -187,15 +187,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
 
         public IEnumerator<SequenceDispensation> GetEnumerator() { return ((IEnumerable<SequenceDispensation>)m_dispensations).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-
-        public virtual object Clone()
-        {
-            SequenceRegion clone = (SequenceRegion)MemberwiseClone();
-            clone.Sequence = (Sequence)Sequence.Clone();
-            clone.m_dispensations = Array.ConvertAll(m_dispensations, d => (SequenceDispensation)d.Clone());
-            clone.TheoreticalAlternatives = Array.ConvertAll(TheoreticalAlternatives, a => (TheoreticalAlternative)a.Clone());
-            return clone;
-        }
     }
 
     [Serializable]
@@ -213,13 +204,6 @@ namespace Sellezo.MelvaRio.Analysis.Structures
         }
 
         public List<IRegionResult> RegionResults { get; private set; }
-
-        public override object Clone()
-        {
-            OutOfPhaseRegion clone = (OutOfPhaseRegion)base.Clone();
-            clone.RegionResults = new List<IRegionResult>(RegionResults);
-            return clone;
-        }
     }
 
     [Serializable]
@@ -304,10 +288,11 @@ namespace Sellezo.MelvaRio.Analysis.Structures
         }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-        public virtual object Clone()
+        /// <summary>A shallow copy: the copy has its own region list, the regions are shared.</summary>
+        public object Clone()
         {
             TheoreticalHistogram clone = (TheoreticalHistogram)MemberwiseClone();
-            clone.Regions = Regions.ConvertAll(r => (SequenceRegion)r.Clone());
+            clone.Regions = new List<SequenceRegion>(Regions);
             return clone;
         }
     }
