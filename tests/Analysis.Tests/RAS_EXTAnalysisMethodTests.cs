@@ -62,6 +62,14 @@ public class RAS_EXTAnalysisMethodTests
     }
 
     [Fact]
+    public void OrderedByQuality_TheWorseComesFirst()
+    {
+        List<IRAS_EXTAnalysisResult> results = new List<IRAS_EXTAnalysisResult> { Analyse(0.30, 200)[0], Analyse(0.30, 8)[0] };
+        results.Sort(new RAS_EXTAnalysisResultCompareQuality());
+        Assert.Equal(new[] { Quality.FAILED, Quality.ACCEPTABLE }, results.ConvertAll(r => r.GetMutationSiteResult().Quality.Quality).ToArray());
+    }
+
+    [Fact]
     public void InDataOfAnotherType_IsRefused()
     {
         Assert.Throws<MelvaRioAnalysisException>(() => new RAS_EXTAnalysisMethod(new Version(2, 0, 8)).Run(
