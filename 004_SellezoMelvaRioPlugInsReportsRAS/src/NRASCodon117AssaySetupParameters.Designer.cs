@@ -28,16 +28,16 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
                 if (_value == null)
                 {
                     Monitor.Enter(_syncObject);
-                    if (_value == null)
+                    try
                     {
-                        try
+                        if (_value == null)
                         {
                             _value = new NRASCodon117AssaySetupParameters();
                         }
-                        finally
-                        {
-                            Monitor.Exit(_syncObject);
-                        }
+                    }
+                    finally
+                    {
+                        Monitor.Exit(_syncObject);
                     }
                 }
 
