@@ -13,8 +13,9 @@ public class RAS_EXTAnalysisMethodTests
     static readonly KRASCodon117AssaySetup Setup = new KRASCodon117AssaySetup();
 
     /// <summary>Runs the method as the host does on a trace of the wild type with a share of its C allele (mutation 19940).</summary>
-    static List<IRAS_EXTAnalysisResult> Analyse(double shareOfC, double rluPerBase, Version version = null)
+    static List<IRAS_EXTAnalysisResult> Analyse(double shareOfC, double rluPerBase, Version version = null, KRASCodon117AssaySetup setup = null)
     {
+        KRASCodon117AssaySetup Setup = setup ?? RAS_EXTAnalysisMethodTests.Setup;
         int site = Setup.MutationsAndSequencesToAnalyze["19940"].IndexOf('H');
         string cAllele = Setup.WildType.Remove(site, 1).Insert(site, Setup.Mutations["19940"]);
         int[] timestamps, moments;
@@ -67,6 +68,27 @@ public class RAS_EXTAnalysisMethodTests
         List<IRAS_EXTAnalysisResult> results = new List<IRAS_EXTAnalysisResult> { Analyse(0.30, 200)[0], Analyse(0.30, 8)[0] };
         results.Sort(new RAS_EXTAnalysisResultCompareQuality());
         Assert.Equal(new[] { Quality.FAILED, Quality.ACCEPTABLE }, results.ConvertAll(r => r.GetMutationSiteResult().Quality.Quality).ToArray());
+    }
+
+    [Fact]
+    public void NoTrace_GivesNoResults()
+    {
+        RAS_EXTAnalysisMethodResult result = new RAS_EXTAnalysisMethodResult(Setup.Name);
+        new RAS_EXTAnalysisMethod(new Version(2, 0, 8)).Run(
+            new RAS_EXTAnalysisMethodInData(new double[0], new int[0], new int[0], Setup.DispensationOrder, Setup), new RAS_EXTAnalysisMethodParameters(), result);
+        Assert.Empty(result.AnalysisResults);
+    }
+
+    class TwoSitesInOneRegion : KRASCodon117AssaySetup
+    {
+        public override Dictionary<string, string> MutationsAndSequencesToAnalyze => new Dictionary<string, string> { { "19940", "ATAMHTGTGA" } };
+        public override Dictionary<string, int> PolyIndexes => new Dictionary<string, int> { { "19940", 1 } };
+    }
+
+    [Fact]
+    public void SiteSharingItsRegionWithAnother_GivesNoSiteResult()
+    {
+        Assert.Null(Assert.Single(Analyse(0.30, 200, setup: new TwoSitesInOneRegion())).GetMutationSiteResult());
     }
 
     [Fact]

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Sellezo.MelvaRio.Analysis.Structures;
 using Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT;
 using Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT;
@@ -33,10 +35,15 @@ public class SetupTests
             Assert.Equal(lod[id].LodValue, s.GetLoD(s2a[id], poly[id], mut[id]).LodValue);
             Assert.Equal(wt[id], s.GetWildType(s2a[id], poly[id]));
             Assert.Equal(id, s.GetMutationId(s2a[id], poly[id], mut[id]));
-            Assert.Equal(lod[id].LodValue, s.GetLoDForFullS2a(full[id], fullMut[id]).LodValue);
+            // A full-pattern LOD is that of the entry holding both the sequence and the mutation.
+            foreach (var other in full.Keys)
+            {
+                var entry = full.Keys.Where(k => full[k] == full[id] && fullMut[k] == fullMut[other]).ToList();
+                Assert.Equal(entry.Count == 1 ? lod[entry[0]].LodValue : (decimal?)null, s.GetLoDForFullS2a(full[id], fullMut[other])?.LodValue);
+            }
             Assert.Equal(fullWt[id], s.GetWildTypeForFullS2a(full[id]));
             Assert.Equal(id, s.GetMutationIdForFullS2a(full[id], fullMut[id]));
-            Assert.Equal(new[] { full[id] }, s.GetFullS2as(new List<IRAS_EXTAnalysisResult> { new RAS_EXTAnalysisResult { MutationName = id } }));
+            Assert.Equal(new[] { full[id], s.GetStandardS2A() }, s.GetFullS2as(new List<IRAS_EXTAnalysisResult> { new RAS_EXTAnalysisResult { MutationName = id }, new RAS_EXTAnalysisResult { MutationName = id } }));
             // Outside its sites the sequence to analyse is the setup's wild type, which holds the site's wild type at the site.
             int site = -1, sites = 0;
             for (int i = 0; i < s2a[id].Length; i++)
@@ -61,6 +68,34 @@ public class SetupTests
             Assert.True(region is OutOfPhaseRegion, $"{text} site {poly}");
             Assert.Empty(alleles.Except(region.TheoreticalAlternatives.Select(a => a.VariablePositions)));
         }
+    }
+
+    [Theory, MemberData(nameof(All))]
+    public void DefaultNonspecificSignalSubtractionIsReadLikeTheFullPatternOne(string name)
+    {
+        Type parameters = typeof(KRASCodon117AssaySetup).Assembly.GetType($"Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.{name}.{name}AssaySetupParameters", true);
+        object value = parameters.GetProperty("Value").GetValue(null);
+        Assert.Equal(Create(name).FullPatternNonspecificSignalSubtraction, (List<double>)parameters.GetProperty("NonspecificSignalSubtraction").GetValue(value));
+    }
+
+    [Fact]
+    public void SettingsAreReleasedByAReaderThatFindsThemCreatedWhileItWaited()
+    {
+        Type parameters = typeof(KRASCodon117AssaySetup).Assembly.GetType("Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117.NRASCodon117AssaySetupParameters", true);
+        FieldInfo value = parameters.GetField("_value", BindingFlags.NonPublic | BindingFlags.Static);
+        object sync = parameters.GetField("_syncObject", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        object created = parameters.GetProperty("Value").GetValue(null);
+        Thread reader = new Thread(() => parameters.GetProperty("Value").GetValue(null));
+        lock (sync)
+        {
+            value.SetValue(null, null);
+            reader.Start();
+            while (reader.ThreadState != ThreadState.WaitSleepJoin) Thread.Sleep(1);
+            value.SetValue(null, created);
+        }
+        reader.Join();
+        Assert.True(Monitor.TryEnter(sync, 2000));
+        Monitor.Exit(sync);
     }
 
     [Fact]

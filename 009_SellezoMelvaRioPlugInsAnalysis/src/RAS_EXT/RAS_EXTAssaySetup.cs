@@ -142,6 +142,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT
                       from fullMutation in this.FullPatternMutations
                       from fullSeqToAnalyze in this.FullPatternSequencesToAnalyze
                       where readLoD.Key == fullMutation.Key &&
+                            readLoD.Key == fullSeqToAnalyze.Key &&
                             fullMutation.Value == mutation &&
                             fullSeqToAnalyze.Value == sequenceToAnalyze
                       select readLoD.Value;
@@ -199,10 +200,11 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT
 
             List<string> allS2a = new List<string>();
 
-            foreach (string seq2Analyze in s2as)
+            foreach (string seq2Analyze in s2as.Distinct())
             {
                 allS2a.Add(seq2Analyze);
             }
+            allS2a.Add(GetStandardS2A());
 
             return allS2a;
         }

@@ -86,6 +86,10 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 					Sequence s2a = new Sequence(mutationAndSequence.Value);
 					int polyIdx = assaySetup.PolyIndexes[mutationAndSequence.Key];
 					IRAS_EXTAnalysisResult frequencyResult = CalculateMutationFrequency(RAS_EXTAnalysisMethodInData, parameters, wildType, assaySetup, mutationAndSequence.Key, s2a, polyIdx);
+					if (frequencyResult == null)
+					{
+						continue;
+					}
 					if (frequencyResult.GetMutationSiteResult() != null && frequencyResult.GetMutationSiteResult().Result != MutationSiteResultFlag.WildType)
 					{
 						frequencyResult.MutationName = frequencyResult.GetMutationSiteResult().MutationId;

@@ -152,6 +152,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 				for (int posInRegion = 0; posInRegion < normalizedResultCombination.Length; ++posInRegion)
 				{
 					double normalTheoPeakSign = Math.Round(resultCombination[posInRegion], 4);
+					regionSPF = 0.0;
 
 					dispensation = region[posInRegion];
 
@@ -309,7 +310,8 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 		{
 			Polymorphism polyOfTheRegion = RAS_EXTUtils.GetPolymorphismOfTheRegion(mutationRegion);
 
-			if ((polyOfTheRegion.AnalysisResult != null) &&
+			if ((polyOfTheRegion != null) &&
+				(polyOfTheRegion.AnalysisResult != null) &&
 				(polyOfTheRegion.AnalysisResult is MutationSiteAnalysisResult))
 			{
 				if (polyOfTheRegion.AnalysisResult.Quality.Quality == Quality.ACCEPTABLE)
@@ -411,7 +413,8 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 		{
 			Polymorphism polyOfTheRegion = RAS_EXTUtils.GetPolymorphismOfTheRegion(mutationRegion);
 
-			if ((polyOfTheRegion.AnalysisResult != null) &&
+			if ((polyOfTheRegion != null) &&
+				(polyOfTheRegion.AnalysisResult != null) &&
 				(polyOfTheRegion.AnalysisResult is MutationSiteAnalysisResult))
 			{
 				bool isMutantOrPotentialMutantResult = false;
