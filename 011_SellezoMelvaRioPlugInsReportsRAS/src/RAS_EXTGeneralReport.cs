@@ -750,6 +750,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
                 bitmap.ScaleToFit(plotLength, plotHeight);
 
                 document.Add(bitmap);
+                image.Dispose();
+                memoryStream.Dispose();
             }
         }
 
@@ -861,6 +863,12 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
                                         // The frequency is requested with nrOfFreqDecimals, one
                                         // decimal place, and printed through ToString.
                                         string mutationFrequency = siteResult.GetMutationFrequency(nrOfFreqDecimals).ToString();
+                                        if (usedAssaySetup.CodonChanges == null || usedAssaySetup.AminoAcidSubstitutions == null)
+                                        {
+                                            resultCell = GetCell(mutationText, color, textFont_8);
+                                            mutationFrequencyCell = GetCell(mutationFrequency, color, textFont_8);
+                                            break;
+                                        }
                                         // Both substitution tables are indexed by the site's
                                         // MutationId, so each must hold an entry for every id the
                                         // analysis can report for this setup.
@@ -1209,6 +1217,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
                             bitmap.ScaleToFit(plotLength, plotHeight);
 
                             document.Add(bitmap);
+                            image.Dispose();
+                            memoryStream.Dispose();
                         }
                     }
                 }
@@ -1350,6 +1360,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
             iTextSharp.text.Image pyrogrambitmap = iTextSharp.text.Image.GetInstance(pyrogramimage, System.Drawing.Imaging.ImageFormat.Png);
             pyrogrambitmap.ScaleToFit(plotLength, plotHeight);
             document.Add(pyrogrambitmap);
+            pyrogramimage.Dispose();
+            pyrogramMemStream.Dispose();
         }
 
         /// <summary>
