@@ -13,6 +13,7 @@ using Sellezo.MelvaRio.BusinessLayer.BusinessObjects;
 using Sellezo.MelvaRio.Interfaces;
 using Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT;
 using Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT;
+using Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon117;
 using Xunit;
 
 public class ReportTests
@@ -35,12 +36,12 @@ public class ReportTests
         }).ToArray();
     }
 
-    static string[] Report(IRunData run, IPlugInHost host)
+    static string[] Report(IRunData run, IPlugInHost host, IPlugInReport ofSetups = null)
     {
         string path = Path.GetTempFileName();
         try
         {
-            using (IPlugInReport report = new RAS_EXTAllCodonReport())
+            using (IPlugInReport report = ofSetups ?? new RAS_EXTAllCodonReport())
             {
                 report.Host = host;
                 report.Initialize();
@@ -101,6 +102,26 @@ public class ReportTests
 
         Assert.DoesNotContain("S-600", all);
         Assert.DoesNotContain("BRAF", all);
+    }
+
+    class NoSubstitutionTables : KRASCodon117AssaySetup
+    {
+        public override Dictionary<string, string> CodonChanges => null;
+        public override Dictionary<string, string> AminoAcidSubstitutions => null;
+    }
+
+    class NoSubstitutionTablesReport : RAS_EXTGeneralReport
+    {
+        public NoSubstitutionTablesReport() { AssaySetups = new List<IRAS_EXTAssaySetupProvider> { new NoSubstitutionTables() }; }
+    }
+
+    [Fact]
+    public void SetupWithoutSubstitutionTablesGivesResultAndFrequency()
+    {
+        string all = string.Join(" ", Report(RunFile.Read("sample-run.txt"), new ReportHost(new[] { 1 }), new NoSubstitutionTablesReport()));
+        Assert.Matches("A1 KRAS Codon 117 S-117 " + Messages.GetString("Mutation") + @" \d+\.\d", Between(all, "Summary", "Assay Setups"));
+        Assert.Matches(@"Frequency \d+\.\d % units \(LOD: [^)]+\) Quality ", Between(all, "Detailed Results", "\u0000"));
+        Assert.DoesNotContain("351A>C", all);
     }
 
     [Theory]
