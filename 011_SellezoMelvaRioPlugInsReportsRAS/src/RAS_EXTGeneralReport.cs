@@ -863,10 +863,10 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
                                         // The frequency is requested with nrOfFreqDecimals, one
                                         // decimal place, and printed through ToString.
                                         string mutationFrequency = siteResult.GetMutationFrequency(nrOfFreqDecimals).ToString();
+                                        resultCell = GetCell(mutationText, color, textFont_8);
+                                        mutationFrequencyCell = GetCell(mutationFrequency, color, textFont_8);
                                         if (usedAssaySetup.CodonChanges == null || usedAssaySetup.AminoAcidSubstitutions == null)
                                         {
-                                            resultCell = GetCell(mutationText, color, textFont_8);
-                                            mutationFrequencyCell = GetCell(mutationFrequency, color, textFont_8);
                                             break;
                                         }
                                         // Both substitution tables are indexed by the site's
@@ -877,8 +877,6 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT
                                         string aminoAcidSubstitutionText = usedAssaySetup.AminoAcidSubstitutions[siteResult.MutationId];
                                         aminoAcidChangeCell = GetCell(aminoAcidSubstitutionText, color, textFont_8);
 
-                                        resultCell = GetCell(mutationText, color, textFont_8);
-                                        mutationFrequencyCell = GetCell(mutationFrequency, color, textFont_8);
                                         break;
                                 }
                                 // A quality between OK and Failed keeps the result text but adds
