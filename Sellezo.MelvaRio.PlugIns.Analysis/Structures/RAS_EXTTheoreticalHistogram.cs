@@ -54,31 +54,29 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 		private void SetTheoreticalHistogram(Sequence sequenceToAnalyze, string dispensationOrder) {
 
 			// Add a null region in the start for the insertion in the while loop to be consistent
-			Sequence tmp_sequenceToAnalyze = (Sequence)sequenceToAnalyze.Clone();
-			tmp_sequenceToAnalyze.SubSequences.Insert(0, new ConservedSequence(""));
-			AlleleCombinations combinations = new AlleleCombinations(tmp_sequenceToAnalyze);
+			Sequence sequence = (Sequence)sequenceToAnalyze.Clone();
+			sequence.SubSequences.Insert(0, new ConservedSequence(""));
+			AlleleCombinations combinations = new AlleleCombinations(sequence);
 			combinations.MaxNrOfOutOfPhaseAlleles = m_maxNrOfOutOfPhaseAlleles;
 
 			SequencePosition regionStart = new SequencePosition(1, 0);
 
-			Sequence tmp_sequenceToAnalyzeAlleles = (Sequence)tmp_sequenceToAnalyze.Clone();
-			tmp_sequenceToAnalyzeAlleles.SetRepresentationMode(RepresentationMode.Alleles);
+			Sequence sequenceAlleles = (Sequence)sequence.Clone();
+			sequenceAlleles.SetRepresentationMode(RepresentationMode.Alleles);
 
 			SequencePosition prevInPhasePos = null;
 			bool dispensationFinished = false;
 
 			try {
 
-				if (tmp_sequenceToAnalyze.Count > 0) {
+				if (sequence.Count > 0) {
 
 					string dispensations = string.Empty;
-					bool previousInPhase2 = true;
+					bool previousInPhase = true;
 
 					bool handled;
-					char nucleotide;
 					bool inPhase;
-					foreach (char nucleotide_loopVariable in dispensationOrder) {
-						nucleotide = nucleotide_loopVariable;
+					foreach (char nucleotide in dispensationOrder) {
 						handled = false;
 
 						prevInPhasePos = combinations.LastInPhasePosition;
@@ -87,24 +85,24 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 
 						combinations.Compress();
 
-						if (combinations.IsInPhase == false && previousInPhase2 != false) {
+						if (!combinations.IsInPhase && previousInPhase) {
 
 							// Save chain of constant sequence
-							regionStart = SaveConstantRegion(tmp_sequenceToAnalyze, combinations, tmp_sequenceToAnalyzeAlleles, dispensations, regionStart, combinations.LastInPhasePosition);
+							regionStart = SaveConstantRegion(sequence, combinations, sequenceAlleles, dispensations, regionStart, combinations.LastInPhasePosition);
 							dispensations = string.Empty;
-							previousInPhase2 = combinations.IsInPhase;
+							previousInPhase = combinations.IsInPhase;
 
 							combinations.SetInPhaseStatus(inPhase);
 							combinations.Compress();
 
 						} else if (inPhase) {
-							if (previousInPhase2 && combinations.IsInPhase) {
+							if (previousInPhase && combinations.IsInPhase) {
 
 								// Save chain of non constant sequence
-								regionStart = SaveConstantRegion(tmp_sequenceToAnalyze, combinations, tmp_sequenceToAnalyzeAlleles, dispensations, regionStart, prevInPhasePos);
-								regionStart = SaveOutOfPhaseRegion(tmp_sequenceToAnalyze, combinations, regionStart, tmp_sequenceToAnalyzeAlleles, combinations.LastOutOfPhaseRegionType, dispensationFinished, nucleotide.ToString());
+								regionStart = SaveConstantRegion(sequence, combinations, sequenceAlleles, dispensations, regionStart, prevInPhasePos);
+								regionStart = SaveOutOfPhaseRegion(sequence, combinations, regionStart, sequenceAlleles, combinations.LastOutOfPhaseRegionType, dispensationFinished, nucleotide.ToString());
 								dispensations = string.Empty;
-								previousInPhase2 = combinations.IsInPhase;
+								previousInPhase = combinations.IsInPhase;
 
 								combinations.SetInPhaseStatus(inPhase);
 								combinations.Compress();
@@ -114,30 +112,30 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 						}
 
 						// Add bisulfite control if any
-						handled |= SetConversionControls(tmp_sequenceToAnalyze, combinations, ref regionStart, tmp_sequenceToAnalyzeAlleles, prevInPhasePos, ref dispensations, previousInPhase2, nucleotide);
+						handled |= SetConversionControls(sequence, combinations, ref regionStart, sequenceAlleles, prevInPhasePos, ref dispensations, previousInPhase, nucleotide);
 						if (!handled)
 							dispensations += nucleotide.ToString();
 
 						// Check this dispensation does not out of phase 
-						if (combinations.IsInPhase && previousInPhase2 == false) {
-							regionStart = SaveOutOfPhaseRegion(tmp_sequenceToAnalyze, combinations, regionStart, tmp_sequenceToAnalyzeAlleles, combinations.LastOutOfPhaseRegionType, dispensationFinished, dispensations);
+						if (combinations.IsInPhase && !previousInPhase) {
+							regionStart = SaveOutOfPhaseRegion(sequence, combinations, regionStart, sequenceAlleles, combinations.LastOutOfPhaseRegionType, dispensationFinished, dispensations);
 							dispensations = string.Empty;
 						}
 
 						// Save this phase char for check with next dispensations
-						previousInPhase2 = combinations.IsInPhase;
+						previousInPhase = combinations.IsInPhase;
 
-						SequencePosition nextPos = tmp_sequenceToAnalyzeAlleles.GetNextPosition(combinations.LastInPhasePosition);
+						SequencePosition nextPos = sequenceAlleles.GetNextPosition(combinations.LastInPhasePosition);
 
 						if (regionStart != null && nextPos == null) {
-							AddLastRegion(tmp_sequenceToAnalyze, combinations, regionStart, dispensationFinished, dispensations, previousInPhase2);
-							regionStart = tmp_sequenceToAnalyzeAlleles.GetNextPosition(combinations.LastInPhasePosition);
+							AddLastRegion(sequence, combinations, regionStart, dispensationFinished, dispensations, previousInPhase);
+							regionStart = sequenceAlleles.GetNextPosition(combinations.LastInPhasePosition);
 							dispensations = string.Empty;
 						}
 					}
 
 					if (dispensations.Length > 0) {
-						AddLastRegion(tmp_sequenceToAnalyze, combinations, regionStart, dispensationFinished, dispensations, previousInPhase2);
+						AddLastRegion(sequence, combinations, regionStart, dispensationFinished, dispensations, previousInPhase);
 					}
 				}
 			} catch (Exceptions.AnalysisException e) {
@@ -149,12 +147,12 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			}
 		}
 
-		private SequencePosition SaveOutOfPhaseRegion(Sequence tmp_sequenceToAnalyze, AlleleCombinations combinations, SequencePosition regionStart, Sequence tmp_sequenceToAnalyzeAlleles, RegionType regionType, bool dispensationFinished, string dispensations) {
+		private SequencePosition SaveOutOfPhaseRegion(Sequence sequence, AlleleCombinations combinations, SequencePosition regionStart, Sequence sequenceAlleles, RegionType regionType, bool dispensationFinished, string dispensations) {
 
 			SequencePosition retVal = (SequencePosition)regionStart.Clone();
 
-			Sequence constantRegion = tmp_sequenceToAnalyze.SubSequence(regionStart, combinations.LastInPhasePosition);
-			retVal = tmp_sequenceToAnalyzeAlleles.GetNextPosition(combinations.LastInPhasePosition);
+			Sequence constantRegion = sequence.SubSequence(regionStart, combinations.LastInPhasePosition);
+			retVal = sequenceAlleles.GetNextPosition(combinations.LastInPhasePosition);
 
 			// Add the dispensations if any
 			if (dispensations.Length > 0)
@@ -163,14 +161,14 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			return retVal;
 		}
 
-		private SequencePosition SaveConstantRegion(Sequence tmp_sequenceToAnalyze, AlleleCombinations combinations, Sequence tmp_sequenceToAnalyzeAlleles, string dispensations, SequencePosition regionStart, SequencePosition regionEnd) {
+		private SequencePosition SaveConstantRegion(Sequence sequence, AlleleCombinations combinations, Sequence sequenceAlleles, string dispensations, SequencePosition regionStart, SequencePosition regionEnd) {
 			Sequence constantRegion;
 			SequencePosition retValue = (SequencePosition)regionStart.Clone();
 
 			if (string.IsNullOrEmpty(dispensations) == false) {
 
-				constantRegion = tmp_sequenceToAnalyze.SubSequence(regionStart, regionEnd);
-				retValue = tmp_sequenceToAnalyzeAlleles.GetNextPosition(regionEnd);
+				constantRegion = sequence.SubSequence(regionStart, regionEnd);
+				retValue = sequenceAlleles.GetNextPosition(regionEnd);
 
 				if (dispensations.Length > 0)
 					AddRegion(SequenceRegion.CreateRegion(constantRegion, dispensations, RegionType.Constant, true));
@@ -179,7 +177,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			return retValue;
 		}
 
-		private bool SetConversionControls(Sequence tmp_sequenceToAnalyze, AlleleCombinations combinations, ref SequencePosition regionStart, Sequence tmp_sequenceToAnalyzeAlleles, SequencePosition prevInPhasePos, ref string dispensations, bool previousInPhase, char nucleotide) {
+		private bool SetConversionControls(Sequence sequence, AlleleCombinations combinations, ref SequencePosition regionStart, Sequence sequenceAlleles, SequencePosition prevInPhasePos, ref string dispensations, bool previousInPhase, char nucleotide) {
 
 			// Check input parameter is correct and if no don't have control
 			if (m_bisulfiteControl == null)
@@ -188,7 +186,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			// Add bisulfite control if any
 			if (combinations.IsInPhase && previousInPhase == true && nucleotide == m_bisulfiteControl) {
 
-				Sequence constantRegion = tmp_sequenceToAnalyze.SubSequence(tmp_sequenceToAnalyzeAlleles.GetNextPosition(prevInPhasePos), combinations.LastInPhasePosition);
+				Sequence constantRegion = sequence.SubSequence(sequenceAlleles.GetNextPosition(prevInPhasePos), combinations.LastInPhasePosition);
 
 				// Check that the allowed cases appear
 				if (constantRegion.ToString() != string.Empty)
@@ -199,15 +197,15 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 				// Add the dispensations if any
 				if (string.IsNullOrEmpty(dispensations) == false) {
 
-					constantRegion = tmp_sequenceToAnalyze.SubSequence(regionStart, prevInPhasePos);
-					regionStart = tmp_sequenceToAnalyzeAlleles.GetNextPosition(prevInPhasePos);
+					constantRegion = sequence.SubSequence(regionStart, prevInPhasePos);
+					regionStart = sequenceAlleles.GetNextPosition(prevInPhasePos);
 
 					if (dispensations.Length > 0)
 						AddRegion(SequenceRegion.CreateRegion(constantRegion, dispensations, RegionType.Constant, true));
 				}
 				AddRegion(controlRegion);
 
-				regionStart = tmp_sequenceToAnalyzeAlleles.GetNextPosition(combinations.LastInPhasePosition);
+				regionStart = sequenceAlleles.GetNextPosition(combinations.LastInPhasePosition);
 				dispensations = string.Empty;
 
 				return true;
@@ -216,19 +214,19 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			return false;
 		}
 
-		private void AddLastRegion(Sequence tmp_sequenceToAnalyze, AlleleCombinations combinations, SequencePosition regionStart, bool dispensationFinished, string dispensations, bool previousInPhase) {
-			if (previousInPhase && regionStart <= tmp_sequenceToAnalyze.GetLastPosition()) {
+		private void AddLastRegion(Sequence sequence, AlleleCombinations combinations, SequencePosition regionStart, bool dispensationFinished, string dispensations, bool previousInPhase) {
+			if (previousInPhase && regionStart <= sequence.GetLastPosition()) {
 
-				Sequence constantRegion = tmp_sequenceToAnalyze.SubSequence(regionStart, combinations.LastInPhasePosition);
+				Sequence constantRegion = sequence.SubSequence(regionStart, combinations.LastInPhasePosition);
 				AddRegion(SequenceRegion.CreateRegion(constantRegion, dispensations, RegionType.Constant, dispensationFinished));
 
 			} else {
 
-				Sequence tmp_SequenceToAnalyze = tmp_sequenceToAnalyze.SubSequence(regionStart);
+				Sequence lastRegionSequence = sequence.SubSequence(regionStart);
 
 				RegionType regionType = RegionType.OutOfPhaseCompressed;
 				bool firstInsertOrDeletion = false;
-				foreach (SubSequence subSeq in tmp_SequenceToAnalyze.SubSequences) {
+				foreach (SubSequence subSeq in lastRegionSequence.SubSequences) {
 					if (subSeq is Polymorphism) {
 						if (subSeq is InDel || subSeq is Haplotype) {
 							if (firstInsertOrDeletion == false) {
@@ -243,7 +241,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 					}
 				}
 
-				AddRegion(SequenceRegion.CreateRegion(tmp_SequenceToAnalyze, dispensations, regionType, dispensationFinished));
+				AddRegion(SequenceRegion.CreateRegion(lastRegionSequence, dispensations, regionType, dispensationFinished));
 			}
 		}
 
@@ -276,21 +274,21 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.Structures {
 			warningAreas.Sort(new SequenceAreaComparer());
 
 			if (errorMessages.Count > 0) {
-				StringBuilder builder1 = new StringBuilder();
-				builder1.Append(errorMessages[0]);
+				StringBuilder errorBuilder = new StringBuilder();
+				errorBuilder.Append(errorMessages[0]);
 				for (int i = 1; i < errorMessages.Count; i++) {
-					builder1.Append(Environment.NewLine + errorMessages[i]);
+					errorBuilder.Append(Environment.NewLine + errorMessages[i]);
 				}
-				error = new ConstraintError(builder1.ToString(), errorAreas);
+				error = new ConstraintError(errorBuilder.ToString(), errorAreas);
 				return false;
 			} else {
 				if (warningMessages.Count > 0) {
-					StringBuilder builder2 = new StringBuilder();
-					builder2.Append(warningMessages[0]);
+					StringBuilder warningBuilder = new StringBuilder();
+					warningBuilder.Append(warningMessages[0]);
 					for (int i = 1; i < warningMessages.Count; i++) {
-						builder2.Append(Environment.NewLine + warningMessages[i]);
+						warningBuilder.Append(Environment.NewLine + warningMessages[i]);
 					}
-					error = new ConstraintError(builder2.ToString(), warningAreas);
+					error = new ConstraintError(warningBuilder.ToString(), warningAreas);
 					return false;
 				} else {
 					error = null;
