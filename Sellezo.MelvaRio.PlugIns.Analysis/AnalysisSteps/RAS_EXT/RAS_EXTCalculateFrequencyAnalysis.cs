@@ -29,31 +29,31 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
             if (optTARArr.Length == 2)
             {
                 //Get wild type and mutant alternatives
-                int mutantIdx = 0;
+                int wildTypeIdx = 0;
                 double[] frequencies = null;
                 for (var alternativeIdx = 0; alternativeIdx < optTARArr.Length; alternativeIdx++)
                 {
                     if (optTARArr[alternativeIdx].VariablePositions == inData.AssaySetup.GetWildType(s2a, variableRegionIdx))
                     {
-                        mutantIdx = alternativeIdx;
+                        wildTypeIdx = alternativeIdx;
                         break;
                     }
                 }
-                int wildTypeIdx = (mutantIdx == 1) ? 0 : 1;
-                TheoreticalAlternative wildtypeTar = normTARArr[wildTypeIdx];
+                int mutantIdx = (wildTypeIdx == 1) ? 0 : 1;
                 TheoreticalAlternative mutantTar = normTARArr[mutantIdx];
+                TheoreticalAlternative wildtypeTar = normTARArr[wildTypeIdx];
 
                 bool[] isValidDispensation = new bool[signalValues.Length];
-                int idx_ = 0;
+                int idx = 0;
                 foreach (SequenceDispensation dispensation in region)
                 {
-                    isValidDispensation[idx_] = true;
-                    idx_++;
+                    isValidDispensation[idx] = true;
+                    idx++;
                 }
 
                 TheoreticalCombination results = null;
                 double minError = double.NaN;
-                if (signalValues.Length == wildtypeTar.Length)
+                if (signalValues.Length == mutantTar.Length)
                 {
                     double minValue = double.MaxValue;
                     double minMutationLevel = 0;
@@ -68,14 +68,14 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
                         {
                             if (isValidDispensation[j])
                             {
-                                var apeakVolume = signalValues[j] / wildtypeTar.GetScaleFactor();
+                                var apeakVolume = signalValues[j] / mutantTar.GetScaleFactor();
                                 var spV = Math.Max(apeakVolume, 1);
                                 double divBase = 1.0;
-                                if (wildtypeTar[j] > 0 && mutantTar[j] == 0)
+                                if (mutantTar[j] > 0 && wildtypeTar[j] == 0)
                                 {
                                     divBase = 2.0;
                                 }
-                                err += Math.Pow((apeakVolume - (wildtypeTar[j] * m + mutantTar[j] * (1 - m))) / spV * divBase, 2);
+                                err += Math.Pow((apeakVolume - (mutantTar[j] * m + wildtypeTar[j] * (1 - m))) / spV * divBase, 2);
                                 valuesUsed++;
                             }
                         }
@@ -91,8 +91,8 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
                     minError = minValue;
 
                     frequencies = new double[2];
-                    frequencies[mutantIdx] = 1.0 - minMutationLevel;
-                    frequencies[wildTypeIdx] = minMutationLevel;
+                    frequencies[wildTypeIdx] = 1.0 - minMutationLevel;
+                    frequencies[mutantIdx] = minMutationLevel;
 
                     results = new TheoreticalCombination(optTARArr, frequencies);
                 }
@@ -103,9 +103,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 
                 region.RegionResults.Add(new AQRegionResult(results, results));
                 TransferResult(alternatives, alleleFrequencyResult, minError, frequencies);
-                var nAmount = volume / region.GetPeakSum();
-
-                return nAmount;
+                return volume / region.GetPeakSum();
             }
             
             return 0.0;
