@@ -34,15 +34,14 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 
 			bool[] missingPeakPositions = GetMissingPeakPositions(inData, RAS_EXTParameters);
 
-			Quality previuosRefPatterQuality = Quality.FAILED;
+			Quality previousRefPatternQuality = Quality.FAILED;
 
 			foreach (SequenceRegion sRegion in inData.AnalyzedTheoreticalHistogram.Regions)
 			{
-				OutOfPhaseRegion variableRegion;
-				variableRegion = sRegion as OutOfPhaseRegion;
-				if (variableRegion != null && variableRegion != null)
+				OutOfPhaseRegion variableRegion = sRegion as OutOfPhaseRegion;
+				if (variableRegion != null)
 				{
-					CalculateQualityOnSingleRegion(variableRegion, inData, RAS_EXTParameters, dispErrorPositions, missingPeakPositions, ref previuosRefPatterQuality);
+					CalculateQualityOnSingleRegion(variableRegion, inData, RAS_EXTParameters, dispErrorPositions, missingPeakPositions, ref previousRefPatternQuality);
 					CalculateReAnalyzeQuality(variableRegion, RAS_EXTParameters);
 					CalculateDefaultLODWarning(variableRegion);
 				}
@@ -58,7 +57,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 															 RAS_EXTCalculateQualityParameters RAS_EXTParameters,
 															 int[] dispErrorPositions,
 															 bool[] missingPeakPositions,
-															 ref Quality previuosRefPatterQuality)
+															 ref Quality previousRefPatternQuality)
 		{
 			Polymorphism polyOfTheRegion = RAS_EXTUtils.GetPolymorphismOfTheRegion(variableRegion);
 
@@ -84,8 +83,8 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 				//• QualityWindow quality
 				Quality stepDispensationQuality;
 				Quality bestNotAllowedQuality;
-				CalculateQualityWindowQuality(inData, polyOfTheRegion, variableRegion, missingPeakPositions, previuosRefPatterQuality, RAS_EXTParameters, out bestNotAllowedQuality, out stepDispensationQuality);
-				previuosRefPatterQuality = stepDispensationQuality;
+				CalculateQualityWindowQuality(inData, polyOfTheRegion, variableRegion, missingPeakPositions, previousRefPatternQuality, RAS_EXTParameters, out bestNotAllowedQuality, out stepDispensationQuality);
+				previousRefPatternQuality = stepDispensationQuality;
 
 				// Preceeding peaks quality calculation
 				CalculatePreceedingPeaksQuality(inData, polyOfTheRegion, variableRegion, dispErrorPositions, missingPeakPositions, RAS_EXTParameters);
@@ -158,7 +157,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 
 					// Positive/Negative spfs for peaks (lower/higher tolerance based on the neighboring peak,
 					// Lower tolerance is used when SPF value is > 0 (less SPF) and higher tolerance is used when SPF value is < 0 (more SPF))
-					double currenPeakSpf = (normalizedResultCombination[posInRegion] - signalValues[pos]) / dispensation.GetScaleFactor();
+					double currentPeakSpf = (normalizedResultCombination[posInRegion] - signalValues[pos]) / dispensation.GetScaleFactor();
 
 					double lowerPeakFloor = parameters.GetLowerPeakErrorTolerance(Math.Floor(normalTheoPeakSign));
 					double lowerPeakCeiling = parameters.GetLowerPeakErrorTolerance(Math.Ceiling(normalTheoPeakSign));
@@ -168,24 +167,24 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 					double higherPeakCeiling = parameters.GetHigherPeakErrorTolerance(Math.Ceiling(normalTheoPeakSign));
 					double higherPeakErrorTolerance = higherPeakFloor + (normalTheoPeakSign - Math.Floor(normalTheoPeakSign)) * (higherPeakCeiling - higherPeakFloor);
 
-					if (currenPeakSpf > 0)
+					if (currentPeakSpf > 0)
 					{
 						if(lowerPeakErrorTolerance>0)
-						regionSPF = Math.Abs(currenPeakSpf)/lowerPeakErrorTolerance;
+						regionSPF = Math.Abs(currentPeakSpf)/lowerPeakErrorTolerance;
 					}
 					else
 					{
 						if(higherPeakErrorTolerance>0)
-						regionSPF = Math.Abs(currenPeakSpf)/higherPeakErrorTolerance;
+						regionSPF = Math.Abs(currentPeakSpf)/higherPeakErrorTolerance;
 					}
 					
-					ValuePair<double, double> PolymorphismSpfLimits = parameters.PolymorphismSpfLimits;
+					ValuePair<double, double> polymorphismSpfLimits = parameters.PolymorphismSpfLimits;
 					if (polyOfTheRegion is InDel)
 					{
-						PolymorphismSpfLimits.Value1 *= parameters.SurroundingSpfInDelFactor;
-						PolymorphismSpfLimits.Value2 *= parameters.SurroundingSpfInDelFactor;
+						polymorphismSpfLimits.Value1 *= parameters.SurroundingSpfInDelFactor;
+						polymorphismSpfLimits.Value2 *= parameters.SurroundingSpfInDelFactor;
 					}
-					VariablePositionCalculateQualityAnalysis.CheckAndSetDispensationWarnings(PolymorphismSpfLimits.Value1,PolymorphismSpfLimits.Value2,
+					VariablePositionCalculateQualityAnalysis.CheckAndSetDispensationWarnings(polymorphismSpfLimits.Value1,polymorphismSpfLimits.Value2,
 																					pos, regionSPF, builderUncertain, builderFailed,
 																					ref insufficientPeaksFound, ref excessPeaksFound, true);
 					pos++;
@@ -198,19 +197,19 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 				string msgFailed = builderFailed.ToString();
 
 				// NEGATIVE/POSITIVE SPF
-				int SPFType = -1;
+				int spfType = -1;
 				if (insufficientPeaksFound > 0)
 				{
-					SPFType = 0;
+					spfType = 0;
 				}
 				if (excessPeaksFound > 0)
 				{
-					SPFType = 1;
+					spfType = 1;
 				}
 
 				// NEGATIVE/POSITIVE SPF
 				returnQuality = VariablePositionCalculateQualityAnalysis.AddWarningAtPosition(analysisResult.Quality,
-														SPFType,
+														spfType,
 														new ValuePair<double, double>(-0.5, 0.5),
 														msgUncertain,
 														msgFailed,
@@ -326,8 +325,8 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisSteps.RAS_EXT
 
 					if (isMutantOrPotentialMutantResult)
 					{
-						double lod = ((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD() != null ? (double)(((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationLoD()).LodValue : 0;
-						double frequency = (double)((MutationSiteAnalysisResult)polyOfTheRegion.AnalysisResult).GetMutationFrequency();
+						double lod = mutationSiteAnalysisResult.GetMutationLoD() != null ? (double)mutationSiteAnalysisResult.GetMutationLoD().LodValue : 0;
+						double frequency = (double)mutationSiteAnalysisResult.GetMutationFrequency();
 
 						if (lod >= 0 && frequency < (lod + parameters.ReAnalyzationLimit) * 100)
 						{
