@@ -98,14 +98,14 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.RAS_EXT
             {
                 Dictionary<string, string> values = new Dictionary<string, string>();
 
-                string sekvens, mStr;
+                string mutationName, configValue;
 
                 foreach (DictionaryEntry entry in configValues)
                 {
-                    sekvens = entry.Key.ToString();
-                    mStr = entry.Value.ToString();
+                    mutationName = entry.Key.ToString();
+                    configValue = entry.Value.ToString();
 
-                    values.Add(sekvens, mStr);
+                    values.Add(mutationName, configValue);
                 }
 
                 return values;

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Text;
 using Sellezo.MelvaRio.Analysis.AnalysisMethods;
 using Sellezo.MelvaRio.Analysis.AnalysisMethods.AQAnalysis;
-using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.CalculateQuality;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.AQAnalysis.FrequencyCalculation;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.CompensateTheoreticalHistogram;
 using Sellezo.MelvaRio.Analysis.AnalysisSteps.ComputeScaleAndDropOff;
@@ -62,9 +61,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 			RAS_EXTResult.AnalysisMethodVersion = Version;
 			RAS_EXTResult.AnalysisMethodName = Name;
 
-			List<IRAS_EXTAnalysisResult> frequencies = PerformAnalysis(RAS_EXTAnalysisMethodInData, parameters);
-			
-			RAS_EXTResult.AnalysisResults = frequencies;
+			RAS_EXTResult.AnalysisResults = PerformAnalysis(RAS_EXTAnalysisMethodInData, parameters);
 			
 			return RAS_EXTResult;
 		}
@@ -104,8 +101,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 		private IRAS_EXTAnalysisResult CalculateMutationFrequency(IRAS_EXTAnalysisMethodInData RAS_EXTAnalysisMethodInData, IRAS_EXTAnalysisMethodParameters parameters, string wildType, IRAS_EXTAssaySetupProvider setup, string mutationId, Sequence s2a, int polyIdx)
 		{
 			RAS_EXTAnalysisInData RAS_EXTinData = new RAS_EXTAnalysisInData(RAS_EXTAnalysisMethodInData.Intensities, RAS_EXTAnalysisMethodInData.TimeStamps, RAS_EXTAnalysisMethodInData.DispMoments, RAS_EXTAnalysisMethodInData.DispOrder, setup,  mutationId, s2a.ToString(), polyIdx);
-			IRAS_EXTAnalysisResult analysisResult = PerformSingleAnalysis(RAS_EXTinData, parameters);
-			return analysisResult;
+			return PerformSingleAnalysis(RAS_EXTinData, parameters);
 		}
 
 		/// <summary>
@@ -132,21 +128,21 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 					postfix.Append(subSequence.Representation);
 				}
 			}
-			string tmpMutation, retStr;
+			string alleleSequence, retStr;
 			string currWt = string.Empty;
 			string currMut = string.Empty;
 			if (alleles != null)
 			{
-				foreach (string tmpMut in alleles)
+				foreach (string allele in alleles)
 				{
-					tmpMutation = prefix + tmpMut + postfix;
-					if (wildType.Contains(tmpMutation))
+					alleleSequence = prefix + allele + postfix;
+					if (wildType.Contains(alleleSequence))
 					{
-						currWt = tmpMut;
+						currWt = allele;
 					}
 					else
 					{
-						currMut = tmpMut;
+						currMut = allele;
 					}
 				}
 			}
@@ -242,7 +238,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 					if (analysisResult.FrequencyCalculationResult != null && analysisResult.MeasureBaseLineAnalysisResult != null && analysisResult.PeakCharacterisationAnalysisResult != null && analysisResult.ComputeScaleAndDropOffResult != null && analysisResult.DetermineUseOfPeaksResult != null)
 					{
 						RAS_EXTCalculateQualityInData RAS_EXTCalculateQualityInData = new RAS_EXTCalculateQualityInData(inData, analysisResult.FrequencyCalculationResult.TheoreticalHistogram, analysisResult.MeasureBaseLineAnalysisResult, analysisResult.PeakCharacterisationAnalysisResult, analysisResult.ComputeScaleAndDropOffResult, analysisResult.DetermineUseOfPeaksResult, inData.AssaySetup, analysisResult.RAS_EXTCalculateFrequencyResult.MutationSiteIdx);
-						analysisResult.CalculateQualityResult = (AQCalculateQualityResult)RAS_EXTCalculateQualityAnalysis.Calculate(RAS_EXTCalculateQualityInData, parameters.RAS_EXTCalculateQualityParameters);
+						analysisResult.CalculateQualityResult = RAS_EXTCalculateQualityAnalysis.Calculate(RAS_EXTCalculateQualityInData, parameters.RAS_EXTCalculateQualityParameters);
 					}
 				}
 				else

@@ -90,18 +90,18 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 			if (CreateTheoreticalHistogramResult != null && FrequencyCalculationResult != null)
 			{
 				TheoreticalHistogram theoreticalHistogram = CreateTheoreticalHistogramResult.TheoreticalHistogram;
-				foreach (SequenceDispensation _sd in theoreticalHistogram)
+				foreach (SequenceDispensation dispensation in theoreticalHistogram)
 				{
-					idCombinations.Add((float)_sd.GetIdealIntensity());
+					idCombinations.Add((float)dispensation.GetIdealIntensity());
 				}
 
 				int idx = 0;
-				foreach (SequenceRegion _sr in FrequencyCalculationResult.TheoreticalHistogram.Regions)
+				foreach (SequenceRegion region in FrequencyCalculationResult.TheoreticalHistogram.Regions)
 				{
-					if (_sr is OutOfPhaseRegion)
+					if (region is OutOfPhaseRegion)
 					{
-						double[] frequency = new double[_sr.TheoreticalAlternatives.Length];
-						Polymorphism firstPoly = RAS_EXTUtils.GetFirstPolyInRegion(_sr);
+						double[] frequency = new double[region.TheoreticalAlternatives.Length];
+						Polymorphism firstPoly = RAS_EXTUtils.GetFirstPolyInRegion(region);
 						if (firstPoly.AnalysisResult is AQAnalysisResult)
 						{
 							FrequencyResult freqRes = ((AQAnalysisResult)firstPoly.AnalysisResult).FrequencyResult;
@@ -113,11 +113,10 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 							}
 						}
 						TheoreticalCombination combination = new TheoreticalCombination(((SequenceRegion)CreateTheoreticalHistogramResult.TheoreticalHistogram.Regions[idx]).TheoreticalAlternatives, frequency);
-						int pos = _sr.GetStartPosition();
+						int pos = region.GetStartPosition();
 						for (int i = 0; i < combination.Length; i++)
 						{
-							float _idealIntensity = (float)combination.GetIdealIntensity(i);
-							idCombinations[pos] = _idealIntensity;
+							idCombinations[pos] = (float)combination.GetIdealIntensity(i);
 							pos++;
 						}
 					}
@@ -144,7 +143,7 @@ namespace Sellezo.MelvaRio.PlugIns.Analysis.AnalysisMethods.RAS_EXT
 		/// </summary>
 		public string GetDispensationOrder()
 		{
-            return ((FrequencyCalculationResult)FrequencyCalculationResult).TheoreticalHistogram.GetDispensationOrder();
+            return FrequencyCalculationResult.TheoreticalHistogram.GetDispensationOrder();
 		}
 	}
 }
