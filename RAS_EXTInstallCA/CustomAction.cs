@@ -77,9 +77,7 @@ namespace PyroMark.RAS_EXTInstallCA
             // machine are searched.
             Process[] processes = Process.GetProcessesByName(PyroMarkProcessName);
             // Any count above zero means running; two open instances give the same result as one.
-            bool isPyroMarkApplicationRunning = (processes.Length != 0);
-
-            return isPyroMarkApplicationRunning;
+            return processes.Length != 0;
         }
 
         /// <summary>

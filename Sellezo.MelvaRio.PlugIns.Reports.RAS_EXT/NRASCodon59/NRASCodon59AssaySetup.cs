@@ -10,12 +10,11 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon59
 {
     public class NRASCodon59AssaySetup : RAS_EXTAssaySetup
     {
-        // 1. Loctizaion: Sorting
         public override ResultSortProperty ResultSortProperty
         {
             get { return ResultSortProperty.PATTERN; }
         }
-        // 2. Loctizaion: Picture
+
         public override Bitmap AssayPicture
         {
             get { return Properties.Resources.NRAS59; }

@@ -46,8 +46,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon117.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("KRAS117", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("KRAS117", resourceCulture);
+                return (Bitmap)obj;
             }
         }
     }
