@@ -138,8 +138,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> fullSequencesToAnalyze = NRASCodon117AssaySetupParameters.Value.FullPatternSequencesToAnalyze;
-                return fullSequencesToAnalyze;
+                return NRASCodon117AssaySetupParameters.Value.FullPatternSequencesToAnalyze;
             }
         }
 
@@ -150,8 +149,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> mutations = NRASCodon117AssaySetupParameters.Value.FullPatternMutations;
-                return mutations;
+                return NRASCodon117AssaySetupParameters.Value.FullPatternMutations;
             }
         }
 
@@ -162,8 +160,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> wildTypes = NRASCodon117AssaySetupParameters.Value.FullPatternWildTypes;
-                return wildTypes;
+                return NRASCodon117AssaySetupParameters.Value.FullPatternWildTypes;
             }
         }
 
@@ -174,8 +171,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> setup = NRASCodon117AssaySetupParameters.Value.MutationsAndSequencesToAnalyze;
-                return setup;
+                return NRASCodon117AssaySetupParameters.Value.MutationsAndSequencesToAnalyze;
             }
         }
 
@@ -186,8 +182,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> aminoAcidSubstitutions = NRASCodon117AssaySetupParameters.Value.AminoAcidSubstitutions;
-                return aminoAcidSubstitutions;
+                return NRASCodon117AssaySetupParameters.Value.AminoAcidSubstitutions;
             }
         }
 
@@ -195,8 +190,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> codonChanges = NRASCodon117AssaySetupParameters.Value.CodonChanges;
-                return codonChanges;
+                return NRASCodon117AssaySetupParameters.Value.CodonChanges;
             }
         }
 
@@ -204,8 +198,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, int> polyIndexes = NRASCodon117AssaySetupParameters.Value.PolyIndexes;
-                return polyIndexes;
+                return NRASCodon117AssaySetupParameters.Value.PolyIndexes;
             }
         }
 
@@ -216,8 +209,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> setup = NRASCodon117AssaySetupParameters.Value.Mutations;
-                return setup;
+                return NRASCodon117AssaySetupParameters.Value.Mutations;
             }
         }
 
@@ -228,8 +220,7 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon117
         {
             get
             {
-                Dictionary<string, string> setup = NRASCodon117AssaySetupParameters.Value.WildTypes;
-                return setup;
+                return NRASCodon117AssaySetupParameters.Value.WildTypes;
             }
         }
 
