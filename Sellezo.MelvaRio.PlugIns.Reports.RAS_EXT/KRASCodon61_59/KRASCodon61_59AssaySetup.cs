@@ -113,9 +113,9 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 
 		public override double[] FullPatternNonspecificSignalSubtraction {
 			get {
-				List<double> tmp = KRASCodon61_59AssaySetupParameters.Value.FullPatternNonspecificSignalSubtraction;
-				double[] returnValue = new double[tmp.Count];
-				tmp.CopyTo(returnValue);
+				List<double> nonspecificSignalSubtraction = KRASCodon61_59AssaySetupParameters.Value.FullPatternNonspecificSignalSubtraction;
+				double[] returnValue = new double[nonspecificSignalSubtraction.Count];
+				nonspecificSignalSubtraction.CopyTo(returnValue);
 				return returnValue;
 			}
 		}		

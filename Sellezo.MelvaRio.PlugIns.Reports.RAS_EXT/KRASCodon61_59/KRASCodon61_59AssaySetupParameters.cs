@@ -108,8 +108,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "176C>G");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/CodonChangesKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/CodonChangesKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -123,8 +123,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "A59G");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/AminoAcidSubstitutionsKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/AminoAcidSubstitutionsKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -137,8 +137,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", new LOD(0.035m));
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/LODKRASCodon61_59");
-					return DefaultDictionaryHandler.GetLodValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/LODKRASCodon61_59");
+					return DefaultDictionaryHandler.GetLodValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -165,8 +165,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "CTCTTGACCTNCTGT");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/S2AKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/S2AKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -180,8 +180,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", 0);
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/PolyIndexesKRASCodon61_59");
-					return DefaultDictionaryHandler.GetPolyIndexes(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/PolyIndexesKRASCodon61_59");
+					return DefaultDictionaryHandler.GetPolyIndexes(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -195,8 +195,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "C");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/MutationsKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/MutationsKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -210,8 +210,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "G");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/WildTypesKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/WildTypesKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -237,8 +237,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "CTCTTGACCT(GCT)/(CCT)GT");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullS2AKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullS2AKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -252,8 +252,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "CCT");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternMutationsKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternMutationsKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;
@@ -267,8 +267,8 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.KRASCodon61_59 {
 				defaultReturnValue.Add("28518", "GCT");
 
 				try {
-					IDictionary tmpDictionary = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternWildTypesKRASCodon61_59");
-					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, tmpDictionary);
+					IDictionary configValues = (IDictionary)ConfigurationManager.GetSection("applicationSettings/RAS_EXT/FullPatternWildTypesKRASCodon61_59");
+					return DefaultDictionaryHandler.GetConfigValues(defaultReturnValue, configValues);
 				} catch { }
 
 				return defaultReturnValue;

@@ -81,9 +81,9 @@ namespace Sellezo.MelvaRio.PlugIns.Reports.RAS_EXT.NRASCodon146
 	        get 
             { 
                 List<double> list = NRASCodon146AssaySetupParameters.Value.FullPatternNonspecificSignalSubtraction;
-                double[] double_array = new double[list.Count];
-                list.CopyTo(double_array);
-                return double_array;
+                double[] array = new double[list.Count];
+                list.CopyTo(array);
+                return array;
             }
         }
     }
